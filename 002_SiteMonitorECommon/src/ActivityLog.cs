@@ -55,6 +55,10 @@ namespace SiteMonitorE.Common
 			fileStream.Seek(0L, SeekOrigin.End);
 			this.sr = new StreamWriter(fileStream);
 		}
+		public void WriteEntry(string msg)
+		{
+			this.WriteEntry(msg, ActivityLogType.INFO);
+		}
 		public void WriteEntry(string msg, ActivityLogType alt)
 		{
 			// sr is null when opening failed or after Close/Dispose.

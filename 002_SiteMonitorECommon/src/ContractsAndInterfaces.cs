@@ -24,14 +24,19 @@ namespace SiteMonitorE.Common
     {
         SMTP = 0,
         SMTPCred = 1,
-        GMAIL = 2
+        GMAIL = 2,
+        VANILLA = SMTP,
+        AUTHENTICATED = SMTPCred
     }
 
     public enum ActivityLogType
     {
         INFO,
         ERROR,
-        WARNING
+        WARNING,
+        Information = INFO,
+        Error = ERROR,
+        Warning = WARNING
     }
 
     

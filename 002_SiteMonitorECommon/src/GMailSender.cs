@@ -16,6 +16,16 @@ namespace SiteMonitorE.Common
         }
 
         /// <summary>
+        /// Throws when sending fails.
+        /// </summary>
+        public static void SendEmail(string pGmailEmail, string pGmailPassword, string pTo, string pSubject, string pBody)
+        {
+            string errorMsg;
+            if (!SendEmail2(pGmailEmail, pGmailPassword, pTo, pSubject, pBody, out errorMsg))
+                throw new Exception(errorMsg);
+        }
+
+        /// <summary>
         /// Thin wrapper kept so callers can use either name; both behave identically.
         /// </summary>
         public static bool SendEmail(string pGmailEmail, string pGmailPassword, string pTo, string pSubject, string pBody, out string errorMsg)

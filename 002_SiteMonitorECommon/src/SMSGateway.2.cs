@@ -30,6 +30,11 @@ namespace SiteMonitorE.Common
         OK = 1,
         NoMatch = 2,
         None = 3,
-        Timeout = -2
+        Timeout = -2,
+        ERROR = Failed,
+        Success = OK,
+        Warning = NoMatch,
+        Unknown = Timeout,
+        NA = None
     }
 }

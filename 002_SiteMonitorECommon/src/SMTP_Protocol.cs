@@ -23,7 +23,8 @@ namespace SiteMonitorE.Common
         {
             // URLs with any other scheme return None with empty return parameters, so the caller
             // can treat the check as not applicable.
-            if (checkParams.URL.StartsWith("SMTP://", StringComparison.InvariantCultureIgnoreCase))
+            if (checkParams.URL.StartsWith("SMTP://", StringComparison.InvariantCultureIgnoreCase) ||
+                checkParams.URL.StartsWith("SMTPS://", StringComparison.InvariantCultureIgnoreCase))
             {
                 int textIndex = checkParams.URL.IndexOf("//");
                 string URL = checkParams.URL.Substring(textIndex + 2);
@@ -53,7 +54,7 @@ namespace SiteMonitorE.Common
                     using (TcpClient tcpc = new TcpClient())
                     {
                         tcpc.Connect(server, Int32.Parse(port));
-                        if (checkParams.URL.IndexOf("SMTPS://") >= 0)
+                        if (checkParams.URL.StartsWith("SMTPS://", StringComparison.InvariantCultureIgnoreCase))
                         {
                             using (NetworkStream networkStream = tcpc.GetStream())
                             {

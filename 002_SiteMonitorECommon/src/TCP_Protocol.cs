@@ -46,7 +46,7 @@ namespace SiteMonitorE.Common
         /// </summary>
         public override WebCheckResult Check(CheckParameters checkParams, out ReturnParameters retParams)
         {
-            string urlToParse = checkParams.URL.Substring(6); 
+            string urlToParse = checkParams.URL.Substring(checkParams.URL.IndexOf("://") + 3);
 
             WebCheckResult ret;
             TimeSpan lookupTime = new TimeSpan();

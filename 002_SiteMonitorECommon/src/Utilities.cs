@@ -14,7 +14,37 @@ namespace SiteMonitorE.Common
 {
     public class Utilities
     {
-        public static string constDS = "PieF8IDk";
+        public static string constDS = "<urllist />";
+
+        public const double Version = 4.03;
+
+        public static string url_checkversionS = SiteMonitorE.Common.CheckUpdates.url_checkversionS;
+
+        public static bool? CheckUpdates(double version, string url, bool unlocked)
+        {
+            double newVersion;
+            return SiteMonitorE.Common.CheckUpdates.CheckUpdate(version, url, unlocked, out newVersion);
+        }
+
+        /// <summary>
+        /// Same as the overload with errorMsg, but throws when sending fails.
+        /// </summary>
+        public static void SendEmail(string msg, string smtp, string to, string from, string subject)
+        {
+            string errorMsg;
+            if (!SendEmail(msg, smtp, to, from, subject, out errorMsg))
+                throw new Exception(errorMsg);
+        }
+
+        /// <summary>
+        /// Logs in with user and password, without SSL; throws when sending fails.
+        /// </summary>
+        public static void SendEmail(string msg, string smtp, string to, string from, string user, string password, string subject)
+        {
+            string errorMsg;
+            if (!SendEmail(msg, smtp, to, from, user, password, subject, false, out errorMsg))
+                throw new Exception(errorMsg);
+        }
 
         
         

@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace SiteMonitorE.Tests
+{
+    /// <summary>Servers on 127.0.0.1 that the tests start and stop.</summary>
+    static class LocalServers
+    {
+        public static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>An HTTP server answering each request through handle; returns its base URL.</summary>
+        public static string Http(Action<HttpListenerContext> handle, out HttpListener listener)
+        {
+            int port = FreePort();
+            string prefix = "http://127.0.0.1:" + port + "/";
+            listener = new HttpListener();
+            listener.Prefixes.Add(prefix);
+            listener.Start();
+            HttpListener l = listener;
+            new Thread(() =>
+            {
+                while (l.IsListening)
+                {
+                    try
+                    {
+                        HttpListenerContext ctx = l.GetContext();
+                        ThreadPool.QueueUserWorkItem(_ => { try { handle(ctx); ctx.Response.Close(); } catch { } });
+                    }
+                    catch { return; }
+                }
+            }) { IsBackground = true }.Start();
+            return prefix;
+        }
+
+        public static void Reply(HttpListenerContext ctx, int status, string body)
+        {
+            ctx.Response.StatusCode = status;
+            byte[] b = Encoding.UTF8.GetBytes(body);
+            ctx.Response.OutputStream.Write(b, 0, b.Length);
+        }
+
+        /// <summary>A TCP server that greets every connection with greeting and records the
+        /// first line it is sent into received.</summary>
+        public static TcpListener Tcp(string greeting, StringBuilder received)
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient c;
+                    try { c = l.AcceptTcpClient(); } catch { return; }
+                    ThreadPool.QueueUserWorkItem(_ =>
+                    {
+                        try
+                        {
+                            using (c)
+                            using (NetworkStream s = c.GetStream())
+                            {
+                                byte[] g = Encoding.ASCII.GetBytes(greeting);
+                                s.Write(g, 0, g.Length);
+                                s.ReadTimeout = 2000;
+                                string line = new StreamReader(s).ReadLine();
+                                if (received != null) lock (received) received.AppendLine(line);
+                                Thread.Sleep(200);
+                            }
+                        }
+                        catch { }
+                    });
+                }
+            }) { IsBackground = true }.Start();
+            return l;
+        }
+
+        public static int Port(TcpListener l)
+        {
+            return ((IPEndPoint)l.LocalEndpoint).Port;
+        }
+
+        public static string TempDir()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "smetest" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(d);
+            return d;
+        }
+    }
+}
