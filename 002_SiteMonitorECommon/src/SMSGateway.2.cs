@@ -26,15 +26,17 @@ namespace SiteMonitorE.Common
     /// </summary>
     public enum WebCheckResult
     {
+        // Success and Unknown are names of OK and Timeout. Declared in this order, ToString()
+        // gives the names above the aliases under Mono.
         Failed = -1,
+        Success = 1,
         OK = 1,
         NoMatch = 2,
         None = 3,
+        Unknown = -2,
         Timeout = -2,
         ERROR = Failed,
-        Success = OK,
         Warning = NoMatch,
-        Unknown = Timeout,
         NA = None
     }
 }

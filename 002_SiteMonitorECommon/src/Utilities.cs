@@ -49,8 +49,8 @@ namespace SiteMonitorE.Common
         
         
         /// <summary>
-        /// Sends with the process's default credentials and never throws: any failure is traced,
-        /// its message goes to errorMsg and false is returned.
+        /// Sends without credentials (Mono's SmtpClient has no default credentials) and never
+        /// throws: any failure is traced, its message goes to errorMsg and false is returned.
         /// </summary>
         public static bool SendEmail(string msg, string smtp, string to, string from, string subject, out string errorMsg)
         {
@@ -85,7 +85,6 @@ namespace SiteMonitorE.Common
                 // A "host:port" value sets the port, and a bare host keeps the client's default
                 // port.
                 SmtpClient smtpClient = SMTPWithPort(smtp);
-                smtpClient.UseDefaultCredentials = true;
                 smtpClient.Send(email);
             }
             catch (Exception ex)

@@ -123,11 +123,23 @@ namespace SiteMonitorEnterprise
    public class CStatus : ICStatus
    {
         private Dictionary<string, CurrentStatus> status = new Dictionary<string, CurrentStatus>();
+        private Dictionary<string, CurrentStatus> lastOK = new Dictionary<string, CurrentStatus>();
+        private Dictionary<string, string> content = new Dictionary<string, string>();
+
+        public string Name { get { return "Status"; } }
+
+        public Type WCFContract { get { return typeof(ICStatus); } }
+
+        public bool Start(string rootDir) { return true; }
+
+        public bool Stop() { return true; }
 
         public void AddStatus(CurrentStatus cs)
         {
             lock (status)
             {
+                if (cs.wcr == WebCheckResult.OK)
+                    lastOK[cs.URL] = cs;
                 if (status.ContainsKey(cs.URL))
                 {
                     status[cs.URL] = cs;
@@ -150,10 +162,20 @@ namespace SiteMonitorEnterprise
             return st;
         }
 
+        public CurrentStatus[] GetLastOKStatus()
+        {
+            lock (status)
+            {
+                return new List<CurrentStatus>(lastOK.Values).ToArray();
+            }
+        }
+
         public bool RemoveStatus(string url)
         {
             lock (status)
             {
+                lastOK.Remove(url);
+                content.Remove(url);
                 if (status.ContainsKey(url))
                 {
                     status.Remove(url);
@@ -161,6 +183,36 @@ namespace SiteMonitorEnterprise
                 }
             }
             return false;
+        }
+
+        public bool UpdateStatusName(string url, string newName)
+        {
+            lock (status)
+            {
+                if (lastOK.ContainsKey(url))
+                    lastOK[url].FriendlyName = newName;
+                if (!status.ContainsKey(url))
+                    return false;
+                status[url].FriendlyName = newName;
+                return true;
+            }
+        }
+
+        public void SetContent(string url, string c)
+        {
+            lock (status)
+            {
+                content[url] = c;
+            }
+        }
+
+        public string GetLastContent(string url)
+        {
+            lock (status)
+            {
+                string c;
+                return content.TryGetValue(url, out c) ? c : null;
+            }
         }
 
         public bool ClearStatuses()

@@ -22,6 +22,7 @@ namespace SiteMonitorEnterprise
         private Timer t;
         private SitesWork p;
         private ServiceHost host;
+        private ServiceHost configHost;
         PortConf ports;
 
         Server cassini;
@@ -57,11 +58,12 @@ namespace SiteMonitorEnterprise
             if (!EventLog.SourceExists(ServiceName))
                 EventLog.CreateEventSource(ServiceName, sLog);
             EventLog.Source = ServiceName;
-            string root = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+            string root = AppDomain.CurrentDomain.BaseDirectory;
             string datapath = Path.Combine(root, "Data");
 
             // The file is created with defaults when missing, so later starts read the same ports.
             string pfile = Path.Combine(datapath, "portconfig.xml");
+            Directory.CreateDirectory(datapath);
 
             try
             {
@@ -90,7 +92,7 @@ namespace SiteMonitorEnterprise
             t = new Timer(p.Tick, null, 1000 * 60, timeout);
             try
             {
-                string webroot = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+                string webroot = AppDomain.CurrentDomain.BaseDirectory;
                 string web = Path.Combine(webroot, @"www");
                 // Failure to start the web server is logged and leaves cassini null; monitoring
                 // goes on without the web interface.
@@ -117,6 +119,8 @@ namespace SiteMonitorEnterprise
                 // errors here are ignored.
                 if(this.host != null)
                     this.host.Abort();
+                if (this.configHost != null)
+                    this.configHost.Abort();
              
             }
             catch
@@ -131,8 +135,10 @@ namespace SiteMonitorEnterprise
                 ServiceMetadataBehavior smb = new ServiceMetadataBehavior();
                 smb.HttpGetEnabled = true;
                 host.Description.Behaviors.Add(smb);
-                host.AddServiceEndpoint(typeof(ICStatus),
-            new WSHttpBinding(), "http://" + ports.GetHost() + ":" + ports.RemotingPort + "/Status");
+                WSHttpBinding binding = new WSHttpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue };
+                binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+                host.AddServiceEndpoint(typeof(SiteMonitorE.Common.ICStatus),
+            binding, "http://" + ports.GetHost() + ":" + ports.RemotingPort + "/Status");
 
                 host.AddServiceEndpoint(typeof(IMetadataExchange), new BasicHttpBinding(), "MEX");
                 // A faulted host rebuilds itself through initWCF, which builds a new host rather
@@ -140,6 +146,12 @@ namespace SiteMonitorEnterprise
                 host.Faulted += new EventHandler(host_Faulted);
                
                 host.Open();
+
+                CConfig config = new CConfig();
+                config.Start(AppDomain.CurrentDomain.BaseDirectory);
+                this.configHost = new ServiceHost(config, new Uri("http://" + ports.GetHost() + ":" + ports.RemotingPort + "/Config"));
+                configHost.AddServiceEndpoint(typeof(ICConfig), binding, "");
+                configHost.Open();
                 // Open can return without throwing yet leave the host unopened; the state is only
                 // logged then.
                 if (host.State != CommunicationState.Opened)
@@ -178,6 +190,8 @@ namespace SiteMonitorEnterprise
             {
                 if (host != null)
                     host.Close();
+                if (configHost != null)
+                    configHost.Close();
             }
             catch (Exception ex)
             {

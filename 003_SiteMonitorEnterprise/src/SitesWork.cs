@@ -52,7 +52,7 @@ namespace SiteMonitorEnterprise
             this.eventLog = eventlog;
             this.portsConfiguration = portsConfig;
             this.parent = service;
-            string exeFolder = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+            string exeFolder = AppDomain.CurrentDomain.BaseDirectory;
             dataPath = Path.Combine(exeFolder, "Data");
             logPath = Path.Combine(exeFolder, "Logs");
 
@@ -184,7 +184,6 @@ namespace SiteMonitorEnterprise
                 else
                 {
                     int StatusCode;
-                    string certInfo;
                     // If urlDS has not been loaded yet, this throws. The error is caught below and
                     // traced, and the request file is left in place.
                     foreach (DataRow dr in urlDS.Tables[0].Rows)
@@ -195,16 +194,11 @@ namespace SiteMonitorEnterprise
                         {
                             string confFile = System.IO.Path.Combine(dataPath, "smeconfig.xml");
                             Preferences preferences = Preferences.Load(confFile);
-                            ProxySettings px = null;
-                            if (preferences.useProxy) px = Preferences.GetProxySettings(preferences);
-
-                            bool checkCreds = Utilities._readBooleanDR(dr, "ecred");
-                            string euser = Utilities._readStringDR(dr, "euser");
-                            string epass = Utilities._readStringDR(dr, "epass");
 
                             TimeSpan duration;
+                            string content;
 
-                            WebCheckResult wcr = SiteCheck.CheckWebsiteHost(tmp_url, dr["txt"] as string, px, out duration, out certInfo, out StatusCode, checkCreds, euser, epass);
+                            WebCheckResult wcr = CheckRow(dr, preferences, out duration, out StatusCode, out content);
 
                             // The result is written under a temporary ".rest" name and then
                             // renamed to ".res". A reader that waits for ".res" never sees a file
@@ -261,7 +255,7 @@ namespace SiteMonitorEnterprise
             }
             try
             {
-                WSHttpBinding bind = new WSHttpBinding();
+                WSHttpBinding bind = new WSHttpBinding(SecurityMode.None);
                 bind.MaxReceivedMessageSize = 9999999;
                 bind.SendTimeout = new TimeSpan(0, 10, 0);
                 bind.ReceiveTimeout = new TimeSpan(0, 10, 0);
@@ -326,7 +320,7 @@ namespace SiteMonitorEnterprise
             Preferences preferences = Preferences.Load(confFile);
             SiteLog.FolderPath = preferences.logFolder;
             logPath = preferences.logFolder;
-            SiteCheck.Timeout = preferences.timeout;
+            SiteCheck.HttpTimeout = preferences.timeout;
 
             ActivityLog al = new ActivityLog(logPath);
 
@@ -456,6 +450,7 @@ namespace SiteMonitorEnterprise
 
                     string curstatFile = Path.Combine(dataPath, "currentstatus.xml");
                     List<CurrentStatus> cslist = CurrentStatus.Load(curstatFile);
+                    Maintenance maintenance = Maintenance.Load(Path.Combine(dataPath, Maintenance.MaintenanceFileName));
 
                     bool checkRun = false;
                     bool logged = false;
@@ -493,7 +488,7 @@ namespace SiteMonitorEnterprise
                             {
                                 if (!checkRun)
                                 {
-                                    WSHttpBinding bind = new WSHttpBinding();
+                                    WSHttpBinding bind = new WSHttpBinding(SecurityMode.None);
                                     bind.MaxReceivedMessageSize = 9999999;
                                     bind.SendTimeout = new TimeSpan(0, 10, 0);
                                     bind.ReceiveTimeout = new TimeSpan(0, 10, 0);
@@ -552,8 +547,14 @@ namespace SiteMonitorEnterprise
                             cs.wcr = WebCheckResult.NA;
                             cs.Enabled = Convert.ToBoolean(dr["enabled"]);
                             cs.Group = dr["group"].ToString();
+                            cs.StatusCodeMatch = Utilities._readStringDR(dr, "scmatch");
                             if (!cs.Enabled)
                             {
+                                continue;
+                            }
+                            if (maintenance.Windows.Any(w => w.DoesApply(cs.Group)))
+                            {
+                                al.WriteEntry("Check [" + dr["name"] + "] skipped: maintenance window");
                                 continue;
                             }
 
@@ -562,20 +563,13 @@ namespace SiteMonitorEnterprise
                                 al.WriteEntry("Checking Sites/Hosts...");
                                 checkRun = true;
                             }
-                            string certInfo;
                             TimeSpan duration;
                             int StatusCode = -1;
+                            string content = null;
                             WebCheckResult wcr = WebCheckResult.NA;
                             try
                             {
-                                bool checkCreds = Utilities._readBooleanDR(dr, "ecred");
-                                string euser = string.Empty;
-                                string epass = string.Empty;
-                                if (dr["euser"] != DBNull.Value) euser = dr["euser"] as string;
-                                if (dr["epass"] != DBNull.Value) epass = dr["epass"] as string;
-
-                                ProxySettings px = Preferences.GetProxySettings(preferences);
-                                wcr = SiteCheck.CheckWebsiteHost(url, dr["txt"] as string, px, out duration, out certInfo, out StatusCode, checkCreds, euser, epass);
+                                wcr = CheckRow(dr, preferences, out duration, out StatusCode, out content);
                             }
                             catch (Exception ex)
                             {
@@ -619,7 +613,7 @@ namespace SiteMonitorEnterprise
                                 urlCheckLastStatus.Add(url, wcr);
                             }
 
-                            if (wcr == WebCheckResult.ERROR)
+                            if (wcr == WebCheckResult.ERROR || wcr == WebCheckResult.Timeout)
                             {
                                 string msg = "Check [" + dr["name"] + "] FAILED " + StatusCode;
                                 al.WriteEntry(msg, ActivityLogType.Error);
@@ -637,7 +631,8 @@ namespace SiteMonitorEnterprise
                             // This runs before the site log is written, so a notification that
                             // takes a long time holds up the logging and the status update for
                             // this row.
-                            RunNotifications(wcr, preferences, dr, al, sendSuccess, reFailure);
+                            if (!maintenance.Windows.Any(w => w.DoesApplyNotify(cs.Group)))
+                                RunNotifications(wcr, preferences, dr, al, sendSuccess, reFailure);
 
 
                             logged = true;
@@ -656,7 +651,10 @@ namespace SiteMonitorEnterprise
                             }
 
                             if (wcfClient != null)
+                            {
                                 wcfClient.AddStatus(cs);
+                                wcfClient.SetContent(url, content);
+                            }
 
                         }
                         catch (Exception exr)
@@ -745,6 +743,30 @@ namespace SiteMonitorEnterprise
                     tickRunning = false;
                 }
             }
+        }
+
+        /// <summary>
+        /// Checks one row with its HTTP settings and decrypted password, the preferences' headers,
+        /// proxy and both timeouts.
+        /// </summary>
+        private static WebCheckResult CheckRow(DataRow dr, Preferences preferences, out TimeSpan duration, out int statusCode, out string content)
+        {
+            SiteCheck.HttpTimeout = preferences.timeout;
+            SiteCheck.TcpTimeout = preferences.tcptimeout;
+            string epass = Utilities._readStringDR(dr, "epass");
+            if (!string.IsNullOrEmpty(epass))
+                epass = EncDec.decrypt(epass, "ENCRYPTION_KEY_PLACEHOLDER");
+            string verb = Utilities._readStringDR(dr, "verb");
+            ReturnParameters rp;
+            WebCheckResult wcr = SiteCheck.CheckWebsiteHost((string)dr["url"], dr["txt"] as string, Preferences.GetProxySettings(preferences),
+                Utilities._readBooleanDR(dr, "ecred"), Utilities._readStringDR(dr, "euser"), epass, preferences.customHttpHeaders,
+                Utilities._readStringDR(dr, "scmatch"), string.IsNullOrEmpty(verb) ? "GET" : verb, Utilities._readStringDR(dr, "contenttype"),
+                Utilities._readStringDR(dr, "headers"), Utilities._readStringDR(dr, "senddata"), Utilities._readBooleanDRNeg(dr, "allowredirect"), out rp);
+            // TimeSpan.MinValue marks a check that recorded no time
+            duration = rp.TimeTaken == TimeSpan.MinValue ? TimeSpan.Zero : rp.TimeTaken;
+            statusCode = rp.StatusCode;
+            content = rp.Content;
+            return wcr;
         }
 
         /// <summary>

@@ -65,6 +65,11 @@ namespace SiteMonitorEnterprise.SiteMonitorEnterprise.WCFService
         {
             Channel.SetLogsFolder(path);
         }
+
+        public void SetContent(string url, string c)
+        {
+            Channel.SetContent(url, c);
+        }
        
 
         #endregion

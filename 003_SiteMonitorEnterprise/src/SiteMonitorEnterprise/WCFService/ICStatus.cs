@@ -29,6 +29,9 @@ namespace SiteMonitorEnterprise.SiteMonitorEnterprise.WCFService
 
         [OperationContract(Action = "http://tempuri.org/ICStatus/SetLogsFolder", ReplyAction = "http://tempuri.org/ICStatus/SetLogsFolderResponse")]
         void SetLogsFolder(string path);
+
+        [OperationContract(Action = "http://tempuri.org/ICStatus/SetContent", ReplyAction = "http://tempuri.org/ICStatus/SetContentResponse")]
+        void SetContent(string url, string c);
     
       
     }
