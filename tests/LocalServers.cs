@@ -5,6 +5,9 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
+// The tests share static timeouts and the program's Data folder: they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SiteMonitorE.Tests
 {
     /// <summary>Servers on 127.0.0.1 that the tests start and stop.</summary>
@@ -62,7 +65,7 @@ namespace SiteMonitorE.Tests
                 {
                     TcpClient c;
                     try { c = l.AcceptTcpClient(); } catch { return; }
-                    ThreadPool.QueueUserWorkItem(_ =>
+                    new Thread(() =>
                     {
                         try
                         {
@@ -78,7 +81,7 @@ namespace SiteMonitorE.Tests
                             }
                         }
                         catch { }
-                    });
+                    }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
             return l;
