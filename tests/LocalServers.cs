@@ -87,6 +87,53 @@ namespace SiteMonitorE.Tests
             return l;
         }
 
+        /// <summary>An SMTP server that keeps each message's text in messages.</summary>
+        public static TcpListener Smtp(System.Collections.Generic.List<string> messages)
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient c;
+                    try { c = l.AcceptTcpClient(); } catch { return; }
+                    try
+                    {
+                        using (c)
+                        {
+                            StreamReader r = new StreamReader(c.GetStream());
+                            StreamWriter w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                            w.WriteLine("220 test ESMTP");
+                            string line;
+                            while ((line = r.ReadLine()) != null)
+                            {
+                                string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpperInvariant() : line;
+                                if (cmd == "DATA")
+                                {
+                                    w.WriteLine("354 go on");
+                                    StringBuilder m = new StringBuilder();
+                                    while ((line = r.ReadLine()) != null && line != ".")
+                                        m.AppendLine(line);
+                                    lock (messages) messages.Add(m.ToString());
+                                    w.WriteLine("250 queued");
+                                }
+                                else if (cmd == "QUIT")
+                                {
+                                    w.WriteLine("221 bye");
+                                    break;
+                                }
+                                else
+                                    w.WriteLine("250 ok");
+                            }
+                        }
+                    }
+                    catch { }
+                }
+            }) { IsBackground = true }.Start();
+            return l;
+        }
+
         public static int Port(TcpListener l)
         {
             return ((IPEndPoint)l.LocalEndpoint).Port;

@@ -32,7 +32,7 @@ namespace SiteMonitorE.Common
         public string LocalHost = string.Empty;
         public string RemoteHost = string.Empty;
 
-        public string SiteName = @"SiteMonitorE.SiteMonitorService";
+        public string SiteName = @"/SiteMonitor";
 
         public PortConf()
         {
