@@ -185,6 +185,8 @@ namespace SiteMonitorE.Tests
             Directory.CreateDirectory(DataPath);
             Preferences p = new Preferences();
             p.logFolder = LogPath;
+            p.truncate = 1;
+            File.WriteAllBytes(Path.Combine(LogPath, "old.csv"), new byte[1024 * 1024 + 1]);
             p.smtpServer = "127.0.0.1:" + LocalServers.Port(smtp);
             p.emailAddrFrom = "sme@test";
             p.emailAddrTo = "ops@test";
@@ -252,6 +254,7 @@ namespace SiteMonitorE.Tests
             Assert.Contains("Check [Down] FAILED", File.ReadAllText(Path.Combine(f.LogPath, "notifymsg.log")));
             string mail = Assert.Single(f.Mails);
             Assert.Contains("RESOURCE NAME: Down", mail);
+            Assert.True(File.Exists(Path.Combine(f.LogPath, "old.csv.bak")));
         }
 
         [Fact]
