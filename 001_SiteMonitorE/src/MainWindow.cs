@@ -92,7 +92,7 @@ namespace SiteMonitorE
                 tstripSME2.Visible = true;
             }
 
-            string curPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+            string curPath = AppDomain.CurrentDomain.BaseDirectory;
             dataPath = Path.Combine(curPath, "Data");
             logPath = Path.Combine(curPath, "Logs");
             activityLogFName = Path.Combine(logPath, "sme_activity.log");                      
@@ -191,7 +191,7 @@ namespace SiteMonitorE
                 
                 Trace.WriteLine("Missing Service ..Installing");
                 System.Windows.Forms.MessageBox.Show(this, "SiteMonitor Enterprise Service is not installed. \r\nSiteMonitor Service will now be installed...", "SiteMonitor Enterprise", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Process.Start(Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), "SiteMonitorEnterprise.exe"), "-i");     
+                Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SiteMonitorEnterprise.exe"), "-i");     
                 this.firstTime = true;
             }
             #endregion
@@ -475,7 +475,7 @@ namespace SiteMonitorE
             try
             {
                 SiteMonitorE.Common.PortConf pc = SiteMonitorE.Common.PortConf.Load(Path.Combine(dataPath, "portconfig.xml"));
-                WSHttpBinding myBinding = new WSHttpBinding();
+                WSHttpBinding myBinding = new WSHttpBinding(SecurityMode.None);
                 myBinding.MaxReceivedMessageSize = 2147483647;
 
                 myBinding.MaxBufferPoolSize = 2147483647;
@@ -505,7 +505,7 @@ namespace SiteMonitorE
             try
             {
                 SiteMonitorE.Common.PortConf pc = SiteMonitorE.Common.PortConf.Load(Path.Combine(dataPath, "portconfig.xml"));
-                WSHttpBinding myBinding = new WSHttpBinding();
+                WSHttpBinding myBinding = new WSHttpBinding(SecurityMode.None);
                 myBinding.MaxReceivedMessageSize = 2147483647;
                 myBinding.MaxBufferPoolSize = 2147483647;                
                 
@@ -534,7 +534,7 @@ namespace SiteMonitorE
             try
             {
                 SiteMonitorE.Common.PortConf pc = SiteMonitorE.Common.PortConf.Load(Path.Combine(dataPath, "portconfig.xml"));
-                WSHttpBinding myBinding = new WSHttpBinding();
+                WSHttpBinding myBinding = new WSHttpBinding(SecurityMode.None);
                 myBinding.MaxReceivedMessageSize = 2147483647;
                 myBinding.MaxBufferPoolSize = 2147483647;                
                 
