@@ -1,7 +1,34 @@
+using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.ServiceModel;
+using System.Threading;
 using SiteMonitorE.Common;
+
+namespace SiteMonitorE
+{
+    /// <summary>
+    /// Mono's HTTP client posts its completions to the caller's SynchronizationContext: a call
+    /// made on the window's UI thread then soon waits for a connection that only the waiting UI
+    /// thread would free. The clients call the service without one.
+    /// </summary>
+    static class ServiceCall
+    {
+        public static T WithoutContext<T>(Func<T> call)
+        {
+            SynchronizationContext old = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(old);
+            }
+        }
+    }
+}
 
 namespace SiteMonitorE.SiteMonitorEStatus
 {
@@ -36,27 +63,27 @@ namespace SiteMonitorE.SiteMonitorEStatus
 
         public CurrentStatus[] GetStatus()
         {
-            return Channel.GetStatus();
+            return ServiceCall.WithoutContext(() => Channel.GetStatus());
         }
 
         public bool RemoveStatus(string url)
         {
-            return Channel.RemoveStatus(url);
+            return ServiceCall.WithoutContext(() => Channel.RemoveStatus(url));
         }
 
         public bool UpdateStatusName(string url, string newName)
         {
-            return Channel.UpdateStatusName(url, newName);
+            return ServiceCall.WithoutContext(() => Channel.UpdateStatusName(url, newName));
         }
 
         public bool Test()
         {
-            return Channel.Test();
+            return ServiceCall.WithoutContext(() => Channel.Test());
         }
 
         public string GetLastContent(string url)
         {
-            return Channel.GetLastContent(url);
+            return ServiceCall.WithoutContext(() => Channel.GetLastContent(url));
         }
     }
 }
@@ -91,22 +118,25 @@ namespace SiteMonitorE.SiteMonitorEConfig
 
         public GeneralConfig GetGeneralConfig()
         {
-            return Channel.GetGeneralConfig();
+            return ServiceCall.WithoutContext(() => Channel.GetGeneralConfig());
         }
 
         public void SetGeneralConfig(GeneralConfig proxyConfig)
         {
-            Channel.SetGeneralConfig(proxyConfig);
+            ServiceCall.WithoutContext(() => { Channel.SetGeneralConfig(proxyConfig); return true; });
         }
 
         public void SetAllConfig(GeneralConfig gc, ProxyConfig pc, EmailConfig ec, SMSConfig sc)
         {
-            Channel.SetAllConfig(gc, pc, ec, sc);
+            ServiceCall.WithoutContext(() => { Channel.SetAllConfig(gc, pc, ec, sc); return true; });
         }
 
         public bool TestConnection(out string error, string url)
         {
-            return Channel.TestConnection(url, out error);
+            string err = null;
+            bool ok = ServiceCall.WithoutContext(() => Channel.TestConnection(url, out err));
+            error = err;
+            return ok;
         }
     }
 }
