@@ -233,6 +233,8 @@ namespace SiteMonitorE
 
         private void MainWindow_Shown(object sender, EventArgs e)
         {
+            // Mono draws the main toolbar wider than Windows: the service toolbar goes after it
+            tstripSME2.Location = new Point(tstripSME1a.Right + 1, 0);
             if (Program.Startup)
             {
                 this.WindowState = FormWindowState.Minimized;
@@ -3095,6 +3097,7 @@ namespace SiteMonitorE
             // tstripSME2
             // 
             this.tstripSME2.AllowMerge = false;
+            this.tstripSME2.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.tstripSME2.Dock = System.Windows.Forms.DockStyle.None;
             this.tstripSME2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsbtnStart,
