@@ -134,6 +134,15 @@ namespace SiteMonitorE.Tests
             return l;
         }
 
+        /// <summary>The service's Status endpoint for status, at http://127.0.0.1:port/Status.</summary>
+        public static System.ServiceModel.ServiceHost StatusHost(object status, int port)
+        {
+            System.ServiceModel.ServiceHost host = new System.ServiceModel.ServiceHost(status, new Uri("http://127.0.0.1:" + port + "/"));
+            host.AddServiceEndpoint(typeof(SiteMonitorE.Common.ICStatus), new System.ServiceModel.WSHttpBinding(System.ServiceModel.SecurityMode.None), "Status");
+            host.Open();
+            return host;
+        }
+
         public static int Port(TcpListener l)
         {
             return ((IPEndPoint)l.LocalEndpoint).Port;

@@ -174,9 +174,7 @@ namespace SiteMonitorE.Tests
             DownUrl = "http://127.0.0.1:" + LocalServers.FreePort() + "/";
             smtp = LocalServers.Smtp(Mails);
             PortConf ports = new PortConf { RemotingPort = LocalServers.FreePort(), WebPort = LocalServers.FreePort() };
-            host = new ServiceHost(Status, new Uri("http://127.0.0.1:" + ports.RemotingPort + "/"));
-            host.AddServiceEndpoint(typeof(ICStatus), new WSHttpBinding(SecurityMode.None), "Status");
-            host.Open();
+            host = LocalServers.StatusHost(Status, ports.RemotingPort);
 
             DataPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
             LogPath = LocalServers.TempDir();

@@ -42,9 +42,7 @@ namespace SiteMonitorE.Tests
             CStatus status = new CStatus();
             status.SetLogsFolder(logs);
             status.AddStatus(new CurrentStatus { URL = "http://shop.test/", FriendlyName = "Shop", Group = "Web", wcr = WebCheckResult.NoMatch, StatusCode = 404 });
-            host = new ServiceHost(status, new Uri("http://127.0.0.1:" + ports.RemotingPort + "/"));
-            host.AddServiceEndpoint(typeof(ICStatus), new WSHttpBinding(SecurityMode.None), "Status");
-            host.Open();
+            host = LocalServers.StatusHost(status, ports.RemotingPort);
 
             server = new Cassini.Server(ports.WebPort, "/SiteMonitor", Path.Combine(root, "www"));
             server.Start();
