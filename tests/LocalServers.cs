@@ -53,9 +53,9 @@ namespace SiteMonitorE.Tests
             ctx.Response.OutputStream.Write(b, 0, b.Length);
         }
 
-        /// <summary>A TCP server that greets every connection with greeting and records the
-        /// first line it is sent into received.</summary>
-        public static TcpListener Tcp(string greeting, StringBuilder received)
+        /// <summary>A TCP server on 127.0.0.1 that hands each connection, on its own thread, to
+        /// handle, and closes it after.</summary>
+        static TcpListener Serve(Action<TcpClient> handle)
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -70,15 +70,7 @@ namespace SiteMonitorE.Tests
                         try
                         {
                             using (c)
-                            using (NetworkStream s = c.GetStream())
-                            {
-                                byte[] g = Encoding.ASCII.GetBytes(greeting);
-                                s.Write(g, 0, g.Length);
-                                s.ReadTimeout = 2000;
-                                string line = new StreamReader(s).ReadLine();
-                                if (received != null) lock (received) received.AppendLine(line);
-                                Thread.Sleep(200);
-                            }
+                                handle(c);
                         }
                         catch { }
                     }) { IsBackground = true }.Start();
@@ -87,51 +79,52 @@ namespace SiteMonitorE.Tests
             return l;
         }
 
+        /// <summary>A TCP server that greets every connection with greeting and records the
+        /// first line it is sent into received.</summary>
+        public static TcpListener Tcp(string greeting, StringBuilder received)
+        {
+            return Serve(c =>
+            {
+                NetworkStream s = c.GetStream();
+                byte[] g = Encoding.ASCII.GetBytes(greeting);
+                s.Write(g, 0, g.Length);
+                s.ReadTimeout = 2000;
+                string line = new StreamReader(s).ReadLine();
+                if (received != null) lock (received) received.AppendLine(line);
+                Thread.Sleep(200);
+            });
+        }
+
         /// <summary>An SMTP server that keeps each message's text in messages.</summary>
         public static TcpListener Smtp(System.Collections.Generic.List<string> messages)
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            new Thread(() =>
+            return Serve(c =>
             {
-                while (true)
+                StreamReader r = new StreamReader(c.GetStream());
+                StreamWriter w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                w.WriteLine("220 test ESMTP");
+                string line;
+                while ((line = r.ReadLine()) != null)
                 {
-                    TcpClient c;
-                    try { c = l.AcceptTcpClient(); } catch { return; }
-                    try
+                    string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpperInvariant() : line;
+                    if (cmd == "DATA")
                     {
-                        using (c)
-                        {
-                            StreamReader r = new StreamReader(c.GetStream());
-                            StreamWriter w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
-                            w.WriteLine("220 test ESMTP");
-                            string line;
-                            while ((line = r.ReadLine()) != null)
-                            {
-                                string cmd = line.Length >= 4 ? line.Substring(0, 4).ToUpperInvariant() : line;
-                                if (cmd == "DATA")
-                                {
-                                    w.WriteLine("354 go on");
-                                    StringBuilder m = new StringBuilder();
-                                    while ((line = r.ReadLine()) != null && line != ".")
-                                        m.AppendLine(line);
-                                    lock (messages) messages.Add(m.ToString());
-                                    w.WriteLine("250 queued");
-                                }
-                                else if (cmd == "QUIT")
-                                {
-                                    w.WriteLine("221 bye");
-                                    break;
-                                }
-                                else
-                                    w.WriteLine("250 ok");
-                            }
-                        }
+                        w.WriteLine("354 go on");
+                        StringBuilder m = new StringBuilder();
+                        while ((line = r.ReadLine()) != null && line != ".")
+                            m.AppendLine(line);
+                        lock (messages) messages.Add(m.ToString());
+                        w.WriteLine("250 queued");
                     }
-                    catch { }
+                    else if (cmd == "QUIT")
+                    {
+                        w.WriteLine("221 bye");
+                        return;
+                    }
+                    else
+                        w.WriteLine("250 ok");
                 }
-            }) { IsBackground = true }.Start();
-            return l;
+            });
         }
 
         /// <summary>The service's Status endpoint for status, at http://127.0.0.1:port/Status.</summary>

@@ -33,17 +33,14 @@ namespace SiteMonitorEnterprise
         #region Preferences
         private string PrefFile { get { return Path.Combine(dataPath, Preferences.PrefFileName); } }
 
-        private Preferences Load(out GeneralConfig gc, out ProxyConfig pc, out SMSConfig sc, out EmailConfig ec)
+        private void Load(out GeneralConfig gc, out ProxyConfig pc, out SMSConfig sc, out EmailConfig ec)
         {
-            Preferences p = Preferences.LoadWithRetry(PrefFile);
-            PreferencesWrapper.Convert(p, out gc, out pc, out sc, out ec);
-            return p;
+            PreferencesWrapper.Convert(Preferences.LoadWithRetry(PrefFile), out gc, out pc, out sc, out ec);
         }
 
         private void Save(GeneralConfig gc, ProxyConfig pc, EmailConfig ec, SMSConfig sc)
         {
-            GeneralConfig gc0; ProxyConfig pc0; SMSConfig sc0; EmailConfig ec0;
-            Preferences p = Load(out gc0, out pc0, out sc0, out ec0);
+            Preferences p = Preferences.LoadWithRetry(PrefFile);
             if (gc != null)
             {
                 p.beepFailure = gc.BeepFailure;
