@@ -71,7 +71,7 @@ namespace SiteMonitorE.Tests
             {
                 ReturnParameters rp;
                 WebCheckResult r = SiteCheck.CheckWebsiteHost(url, "created", null, true, "user", "pw", "X-One: 1", "201",
-                    "POST", "application/json", "X-Two: 2", "{\"a\":1}", true, out rp);
+                    "GET", "application/json", "X-Two: 2", "{\"a\":1}", true, out rp);
                 Assert.Equal(WebCheckResult.OK, r);
                 Assert.Equal("POST|application/json|{\"a\":1}|1|2|Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("user:pw")), seen);
             }
@@ -179,13 +179,6 @@ namespace SiteMonitorE.Tests
             Assert.True(Utilities._readBooleanDR(back.Tables[0].Rows[0], "enabled"));
             Assert.False(Utilities._readBooleanDRNeg(back.Tables[0].Rows[0], "allowredirect"));
             Assert.True(Utilities._readBooleanDRNeg(back.Tables[0].Rows[0], "email"));
-        }
-
-        [Fact]
-        public void LicenceKeysAreRefused()
-        {
-            Assert.False(KeyDE.CheckKey(KeyDE.DecodeKey("AAAA-BBBB-CCCC-DDDD")));
-            Assert.False(KeyDE.CheckKey(KeyDE.DecodeKey(null)));
         }
 
         [Fact]

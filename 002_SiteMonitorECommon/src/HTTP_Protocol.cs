@@ -32,7 +32,10 @@ namespace SiteMonitorE.Common
             retParams = new ReturnParameters();
             using (SwapCulture.Swap(uiCulture))
             {
-                TWebClient wc = new TWebClient(HttpTimeout, checkParams.Verb, checkParams.ContentType, checkParams.AllowAutoRedirect);
+                // data is sent with POST unless the monitor names another verb
+                string verb = !string.IsNullOrEmpty(checkParams.SendData) && (string.IsNullOrWhiteSpace(checkParams.Verb) || checkParams.Verb.Equals("GET", StringComparison.InvariantCultureIgnoreCase))
+                    ? "POST" : checkParams.Verb;
+                TWebClient wc = new TWebClient(HttpTimeout, verb, checkParams.ContentType, checkParams.AllowAutoRedirect);
                 DateTime start = DateTime.Now;
                 string content;
                 int statusCode;
@@ -66,8 +69,6 @@ namespace SiteMonitorE.Common
                         }
                         else
                         {
-                            string verb = string.IsNullOrWhiteSpace(checkParams.Verb) || checkParams.Verb.Equals("GET", StringComparison.InvariantCultureIgnoreCase)
-                                ? "POST" : checkParams.Verb;
                             content = wc.UploadString(checkParams.URL, verb, checkParams.SendData);
                         }
                         statusCode = (int)wc.StatusCode;
