@@ -201,6 +201,7 @@ namespace SiteMonitorE.Tests
             m.Windows.Add(new MaintenanceWindow { Group = "Maint", WindowStart = DateTime.Now.AddDays(-1), WindowEnd = DateTime.Now.AddDays(1) });
             m.Windows.Add(new MaintenanceWindow { Group = "NoNotify", WindowStart = DateTime.Now.AddDays(-1), WindowEnd = DateTime.Now.AddDays(1), CheckButNoNotif = true });
             Maintenance.Save(Path.Combine(DataPath, Maintenance.MaintenanceFileName), m);
+            File.WriteAllText(Path.Combine(DataPath, EmailNotificationTemplate.FNAME), "#NAME# of #GROUP# is #WCR#\nRESOURCE NAME: #NAME# GROUP: #GROUP#");
 
             Work = new SitesWork(new EventLog(), ports, new SiteMonitorEnterpriseService());
             Work.Start();
@@ -251,7 +252,8 @@ namespace SiteMonitorE.Tests
             Assert.StartsWith(DateTime.Now.ToString("yyyy-MM-dd"), File.ReadAllText(Path.Combine(f.LogPath, "up.csv")));
             Assert.Contains("Check [Down] FAILED", File.ReadAllText(Path.Combine(f.LogPath, "notifymsg.log")));
             string mail = Assert.Single(f.Mails);
-            Assert.Contains("RESOURCE NAME: Down", mail);
+            Assert.Contains("Subject: Down of Web is Failed", mail);
+            Assert.Contains("RESOURCE NAME: Down GROUP: Web", mail);
             Assert.True(File.Exists(Path.Combine(f.LogPath, "old.csv.bak")));
         }
 

@@ -172,9 +172,9 @@ namespace SiteMonitorE.Tests
                 Ui.Click(f, "buttonSave");
             });
             EmailNotificationTemplate t = new EmailNotificationTemplate(data);
-            Assert.Equal("Shop is Failed", t.GetSubjectText(DateTime.Now, "Shop", "http://a", WebCheckResult.Failed, "is down"));
-            Assert.StartsWith("At ", t.GetMessageText(DateTime.Now, "Shop", "http://a", WebCheckResult.Failed, "is down"));
-            Assert.Contains(": http://a=", t.GetMessageText(DateTime.Now, "Shop", "http://a", WebCheckResult.Failed, "is down"));
+            Assert.Equal("Shop is Failed", t.GetSubjectText(DateTime.Now, "Shop", "http://a", WebCheckResult.Failed, "is down", null));
+            Assert.StartsWith("At ", t.GetMessageText(DateTime.Now, "Shop", "http://a", WebCheckResult.Failed, "is down", null));
+            Assert.Contains(": http://a=", t.GetMessageText(DateTime.Now, "Shop", "http://a", WebCheckResult.Failed, "is down", null));
         }
 
         [Fact]

@@ -76,11 +76,6 @@ namespace SiteMonitorE.Common
 		/// <param name="msg">the message</param>
 		/// <param name="group">the group of the resource</param>
 		/// <returns></returns>
-		public string GetMessageText(DateTime dt, string name, string url, WebCheckResult wcr, string msg)
-		{
-			return GetMessageText(dt, name, url, wcr, msg, null);
-		}
-
 		public string GetMessageText(DateTime dt, string name, string url, WebCheckResult wcr, string msg, string group)
 		{
 			// Each Replace scans the whole text, including values already inserted, so a name of
@@ -108,11 +103,6 @@ namespace SiteMonitorE.Common
 		/// <summary>
 		/// Creates a text suitable for an Email subject based on the template and the values given
 		/// </summary>
-		public string GetSubjectText(DateTime dt, string name, string url, WebCheckResult wcr, string msg)
-		{
-			return GetSubjectText(dt, name, url, wcr, msg, null);
-		}
-
 		public string GetSubjectText(DateTime dt, string name, string url, WebCheckResult wcr, string msg, string group)
 		{
 			StringBuilder OUT = new StringBuilder(SubjectTemplate);

@@ -1019,9 +1019,9 @@ namespace SiteMonitorEnterprise
 
             al.WriteEntry("Sending Email(s)");
 
-            string body = emt.GetMessageText(DateTime.Now, dr["name"].ToString(), url, wcr, msgSnippet);
+            string body = emt.GetMessageText(DateTime.Now, dr["name"].ToString(), url, wcr, msgSnippet, dr["group"].ToString());
 
-            string subject = emt.GetSubjectText(DateTime.Now, dr["name"].ToString(), url, wcr, msgSnippet);
+            string subject = emt.GetSubjectText(DateTime.Now, dr["name"].ToString(), url, wcr, msgSnippet, dr["group"].ToString());
 
             string emailTo = preferences.emailAddrTo;
             if (dr.Table.Columns.Contains("emailadditional"))
