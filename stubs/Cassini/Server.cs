@@ -1,6 +1,6 @@
-// Stand-in for the Cassini web server, which can't be had here (and Debian's XSP does not start
-// with this Mono). It serves the ASP.NET pages of a folder at http://*:port/virtualPath through
-// System.Web's ApplicationHost; Cassini.dll must sit in the folder's bin/ too.
+// Stand-in for the Cassini web server that the service starts for its web interface. It serves
+// the ASP.NET pages of a folder at http://*:port/virtualPath through System.Web's ApplicationHost;
+// Cassini.dll must sit in the folder's bin/ too.
 using System;
 using System.IO;
 using System.Net;

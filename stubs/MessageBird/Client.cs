@@ -1,4 +1,4 @@
-// Stand-in for the MessageBird SMS client library, which no package registry here serves.
+// Stand-in for the MessageBird SMS client library, which SMSG_MessageBird sends through.
 // It holds only what SMSG_MessageBird calls and sends the message for real, as one HTTP POST
 // to the provider's REST API with the access key in the Authorization header.
 using System;

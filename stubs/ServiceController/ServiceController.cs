@@ -1,5 +1,5 @@
 // Stand-in for System.ServiceProcess.ServiceController, whose Status, Start and the rest throw
-// NotImplementedException under Mono: the Windows service manager can't be had here. It runs the
+// NotImplementedException under Mono, where there is no Windows service manager. It runs the
 // service ServiceName.exe beside this program through mono-service, whose lock file
 // ServiceName.lock beside it holds the pid, and pauses, continues and stops it with SIGUSR1,
 // SIGUSR2 and SIGTERM. Without the service's program it throws InvalidOperationException.
