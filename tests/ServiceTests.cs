@@ -66,6 +66,9 @@ namespace SiteMonitorE.Tests
             Assert.True((DateTime.Now - lines[1].DT).TotalMinutes < 5);
             Assert.Empty(s.GetReportLines("missing.csv", 0, 100));
             Assert.Contains(s.GetActivityLog(), l => l.EndsWith("Check Completed."));
+
+            new SiteLog("Shop\\Sale?*", true).Dispose();
+            Assert.Contains("shop_sale__.csv", s.GetReportsAvailable());
         }
     }
 

@@ -237,6 +237,7 @@ namespace SiteMonitorE.Common
 				// entities.
 				settings.DtdProcessing = DtdProcessing.Prohibit;
 				settings.XmlResolver = null;
+				settings.CloseInput = true;
 				List<CurrentStatus> OUT;
 				using (XmlReader xr = XmlReader.Create(str, settings))
 				{
@@ -265,9 +266,10 @@ namespace SiteMonitorE.Common
 			try
 			{
 				XmlSerializer xs = new XmlSerializer(typeof(List<CurrentStatus>));
-				StreamWriter str = new StreamWriter(fname);
-				xs.Serialize(str, p);
-				str.Close();
+				using (StreamWriter str = new StreamWriter(fname))
+				{
+					xs.Serialize(str, p);
+				}
 			}
 			catch (Exception)
 			{

@@ -71,7 +71,9 @@ namespace SiteMonitorE.Common
                 gMailMessage.Subject = pSubject;
                 gMailMessage.Body = pBody;
                 gMailMessage.IsBodyHtml = false;
-                gMailClient.Send(gMailMessage);
+                using (gMailClient)
+                using (gMailMessage)
+                    gMailClient.Send(gMailMessage);
 
                 Trace.WriteLine("Gmail: Email completed");
 

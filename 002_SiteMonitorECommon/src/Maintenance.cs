@@ -37,6 +37,7 @@ namespace SiteMonitorE.Common
                 // entities or reading other files during load.
                 readerSettings.DtdProcessing = DtdProcessing.Prohibit;
                 readerSettings.XmlResolver = null;
+                readerSettings.CloseInput = true;
                 Maintenance maintenances;
                 using (XmlReader xmlReader = XmlReader.Create(textReader, readerSettings))
                 {
@@ -69,10 +70,10 @@ namespace SiteMonitorE.Common
             {
                 //write config again
                 XmlSerializer serializer = new XmlSerializer(typeof(Maintenance));
-                TextWriter textWriter = new StreamWriter(fname);
-                serializer.Serialize(textWriter, settings);
-                textWriter.Close();
-                textWriter.Dispose();
+                using (TextWriter textWriter = new StreamWriter(fname))
+                {
+                    serializer.Serialize(textWriter, settings);
+                }
             }
             catch (Exception)
             {

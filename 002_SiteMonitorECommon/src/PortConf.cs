@@ -82,11 +82,10 @@ namespace SiteMonitorE.Common
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(PortConf));
-                StreamReader reader = new StreamReader(fname);
-                PortConf pc = (PortConf)serializer.Deserialize(reader);
-                reader.Close();
-                reader.Dispose();
-                return pc;
+                using (StreamReader reader = new StreamReader(fname))
+                {
+                    return (PortConf)serializer.Deserialize(reader);
+                }
             }
             catch (FileNotFoundException)
             {
@@ -114,10 +113,10 @@ namespace SiteMonitorE.Common
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(PortConf));
-                StreamWriter writer = new StreamWriter(fname);
-                serializer.Serialize(writer, p);
-                writer.Close();
-                writer.Dispose();
+                using (StreamWriter writer = new StreamWriter(fname))
+                {
+                    serializer.Serialize(writer, p);
+                }
             }
             catch (Exception)
             {

@@ -33,12 +33,11 @@ namespace SiteMonitorE.Common
                 if (to.IndexOf('+') >= 0)
                     to = to.Replace("00", string.Empty);
 
-                // Only msg is URL-encoded; user, userid, handle and to go into the query
-                // unchanged.
+                // The account values and msg are URL-encoded; to goes into the query unchanged.
                 msg = System.Web.HttpUtility.UrlEncode(msg);
                 string m = string.Format(
                     "https://api.budgetsms.net/sendsms/?username={0}&userid={1}&handle={2}&msg={3}&from={4}&to={5}"
-                    , user, userid, handle, msg, "SiteMonitorE", to.Trim());
+                    , System.Web.HttpUtility.UrlEncode(user), System.Web.HttpUtility.UrlEncode(userid), System.Web.HttpUtility.UrlEncode(handle), msg, "SiteMonitorE", to.Trim());
 
                 WebClient wc = SiteCheck.getWebClient();
                 if (proxy != null)
@@ -51,10 +50,10 @@ namespace SiteMonitorE.Common
 
                 Trace.WriteLine(Strings.SMSLibSending);
 
-                string r = wc.DownloadString(m);
+                string r;
+                using (wc)
+                    r = wc.DownloadString(m);
                 Trace.WriteLine(Strings.BudgetSMSReturned + r);
-
-                wc.Dispose();
 
                 // Success is a case-insensitive "OK" anywhere in the response text; anything else
                 // returns false.
@@ -108,10 +107,10 @@ namespace SiteMonitorE.Common
                 if (to.IndexOf('+') >= 0)
                     to = to.Replace("00", string.Empty);
 
-                // Only msg is URL-encoded; user, pass and api go into the query unchanged.
+                // The account values and msg are URL-encoded.
                 msg = System.Web.HttpUtility.UrlEncode(msg);
                 string m = string.Format("https://api.clickatell.com/http/sendmsg?user={0}&password={1}&api_id={2}&to={3}&text={4}"
-                    , user, pass, api, to.Trim(), msg);
+                    , System.Web.HttpUtility.UrlEncode(user), System.Web.HttpUtility.UrlEncode(pass), System.Web.HttpUtility.UrlEncode(api), to.Trim(), msg);
 
 
                 WebClient wc = SiteCheck.getWebClient();
@@ -122,9 +121,10 @@ namespace SiteMonitorE.Common
                 }
 
                 Trace.WriteLine(Strings.SMSLibSending);
-                string r = wc.DownloadString(m);
+                string r;
+                using (wc)
+                    r = wc.DownloadString(m);
                 Trace.WriteLine(Strings.SMSLibReturned + r);
-                wc.Dispose();
 
                 // Success is a case-insensitive "id:" anywhere in the response text; a reply
                 // without it returns false.

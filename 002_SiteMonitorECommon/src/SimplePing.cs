@@ -35,7 +35,9 @@ namespace SiteMonitorE.Common
             options.DontFragment = true;
             string data = "abcdefghijklmnopqrstuvwxyz123456";
             byte[] buffer = Encoding.ASCII.GetBytes(data);            
-            PingReply reply = p.Send(url, timeout, buffer, options);
+            PingReply reply;
+            using (p)
+                reply = p.Send(url, timeout, buffer, options);
             if (reply.Status == IPStatus.Success)
             {
                 // A reply of a different length or with any changed byte returns NoMatch rather

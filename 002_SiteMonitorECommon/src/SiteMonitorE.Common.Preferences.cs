@@ -98,11 +98,10 @@ namespace SiteMonitorE.Common
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Preferences));
-                StreamReader reader = new StreamReader(fname);
-                Preferences pc = (Preferences)serializer.Deserialize(reader);
-                reader.Close();
-                reader.Dispose();
-                return pc;
+                using (StreamReader reader = new StreamReader(fname))
+                {
+                    return (Preferences)serializer.Deserialize(reader);
+                }
             }
             catch (FileNotFoundException)
             {
@@ -131,11 +130,10 @@ namespace SiteMonitorE.Common
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Preferences));
-                StreamReader reader = new StreamReader(p);
-                Preferences pc = (Preferences)serializer.Deserialize(reader);
-                reader.Close();
-                reader.Dispose();
-                return pc;
+                using (StreamReader reader = new StreamReader(p))
+                {
+                    return (Preferences)serializer.Deserialize(reader);
+                }
             }
             catch (FileNotFoundException)
             {
@@ -193,10 +191,10 @@ namespace SiteMonitorE.Common
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Preferences));
-                StreamWriter writer = new StreamWriter(fname);
-                serializer.Serialize(writer, p);
-                writer.Close();
-                writer.Dispose();
+                using (StreamWriter writer = new StreamWriter(fname))
+                {
+                    serializer.Serialize(writer, p);
+                }
             }
             catch (Exception)
             {

@@ -70,6 +70,7 @@ namespace SiteMonitorE.Common
             }
             sitename = sitename.Replace(':', '_');   //XP compiliance
             sitename = sitename.Replace('/', '_');
+            sitename = sitename.Replace('\\', '_').Replace('?', '_').Replace('*', '_');
             return sitename;
         }
 

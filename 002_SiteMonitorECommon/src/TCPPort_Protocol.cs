@@ -65,7 +65,7 @@ namespace SiteMonitorE.Common
         public override WebCheckResult Check(CheckParameters checkParams, out ReturnParameters retParams)
         {           
              string toLookFor = checkParams.Match;             
-             
+             TcpClient socket = null;
              try
              {
                  string url = checkParams.URL;
@@ -124,7 +124,7 @@ namespace SiteMonitorE.Common
 
                     
                      // *** Issue the TCP Request
-                     TcpClient socket = new TcpClient();
+                     socket = new TcpClient();
                      // A non-numeric port or one outside 0-65535 throws, which ends as Failed.
                      IPEndPoint serverEndPoint = new IPEndPoint(ip, Convert.ToInt32(serverPort));
 
@@ -231,6 +231,7 @@ namespace SiteMonitorE.Common
              }
              catch (Exception ex)
              {
+                 if (socket != null) socket.Close();
                  retParams = new ReturnParameters(TimeSpan.MinValue, string.Empty, 0);                                                                  
                  Trace.WriteLine("Connection error: " + ex.Message);
                  return WebCheckResult.Failed;

@@ -122,11 +122,13 @@ namespace SiteMonitorE.Common
                 HttpStatusCode intStatus;
                 try
                 {
-                    HttpWebResponse oResponse = this.GetWebResponse(_oRequest) as HttpWebResponse;
-                    if (oResponse != null)
-                        intStatus = oResponse.StatusCode;
-                    else
-                        intStatus = HttpStatusCode.NoContent;
+                    using (HttpWebResponse oResponse = this.GetWebResponse(_oRequest) as HttpWebResponse)
+                    {
+                        if (oResponse != null)
+                            intStatus = oResponse.StatusCode;
+                        else
+                            intStatus = HttpStatusCode.NoContent;
+                    }
                 }
                 catch (WebException e)
                 {
@@ -135,7 +137,8 @@ namespace SiteMonitorE.Common
                     if (e.Status == WebExceptionStatus.ProtocolError)
                     {
                         // *** Handle occasional bogus exceptions ***
-                        intStatus = ((HttpWebResponse)e.Response).StatusCode;
+                        using (e.Response)
+                            intStatus = ((HttpWebResponse)e.Response).StatusCode;
                     }
                     else
                         throw new ApplicationException(e.Source);

@@ -84,8 +84,9 @@ namespace SiteMonitorE.Common
 
                 // A "host:port" value sets the port, and a bare host keeps the client's default
                 // port.
-                SmtpClient smtpClient = SMTPWithPort(smtp);
-                smtpClient.Send(email);
+                using (email)
+                using (SmtpClient smtpClient = SMTPWithPort(smtp))
+                    smtpClient.Send(email);
             }
             catch (Exception ex)
             {
@@ -132,11 +133,14 @@ namespace SiteMonitorE.Common
                 email.Subject = subject;
                 email.Body = msg;
 
-                SmtpClient smtpClient = SMTPWithPort(smtp);
-                smtpClient.Credentials = new System.Net.NetworkCredential(user, password);
-                smtpClient.EnableSsl = useSSL;
+                using (email)
+                using (SmtpClient smtpClient = SMTPWithPort(smtp))
+                {
+                    smtpClient.Credentials = new System.Net.NetworkCredential(user, password);
+                    smtpClient.EnableSsl = useSSL;
 
-                smtpClient.Send(email);
+                    smtpClient.Send(email);
+                }
             }
             catch (Exception ex)
             {

@@ -58,7 +58,7 @@ namespace SiteMonitorE.Trace
             base.Write(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             base.Write(" [");
             base.Write(Thread.CurrentThread.ManagedThreadId);
-            base.Write(" [");
+            base.Write("] ");
             base.WriteLine(message);
         }
     }
