@@ -243,8 +243,6 @@ namespace SiteMonitorE.Common
 				{
 					OUT = (List<CurrentStatus>)xs.Deserialize(xr);
 				}
-				str.Close();
-				str.Dispose();
 				return OUT;
 			}
 			catch (System.IO.FileNotFoundException)

@@ -43,8 +43,6 @@ namespace SiteMonitorE.Common
                 {
                     maintenances = (Maintenance)deserializer.Deserialize(xmlReader);
                 }
-                textReader.Close();
-                textReader.Dispose();
 
                 return maintenances;
             }
