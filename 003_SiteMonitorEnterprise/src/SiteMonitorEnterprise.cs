@@ -250,7 +250,7 @@ namespace SiteMonitorEnterprise
             {
                 return new ReportLine[0];
             }
-            string reportName = Path.Combine(path, name);
+            string reportName = Path.Combine(path, Path.GetFileName(name));
             if (!File.Exists(reportName))
             {
                 return new ReportLine[0];

@@ -141,11 +141,11 @@ namespace SiteMonitorEnterprise
             binding, "http://" + ports.GetHost() + ":" + ports.RemotingPort + "/Status");
 
                 host.AddServiceEndpoint(typeof(IMetadataExchange), new BasicHttpBinding(), "MEX");
-                // A faulted host rebuilds itself through initWCF, which builds a new host rather
-                // than reopening this one.
-                host.Faulted += new EventHandler(host_Faulted);
                
                 host.Open();
+                // Once open, a faulted host rebuilds itself through initWCF, which builds a new
+                // host rather than reopening this one; a host that fails to open is only logged.
+                host.Faulted += new EventHandler(host_Faulted);
 
                 CConfig config = new CConfig();
                 config.Start(AppDomain.CurrentDomain.BaseDirectory);

@@ -253,6 +253,7 @@ namespace SiteMonitorEnterprise
             {
                 return;
             }
+            CStatusClient wcfClient = null;
             try
             {
                 WSHttpBinding bind = new WSHttpBinding(SecurityMode.None);
@@ -262,7 +263,6 @@ namespace SiteMonitorEnterprise
                 bind.OpenTimeout = new TimeSpan(0, 3, 0);
                 EndpointAddress remoteAddress = new EndpointAddress("http://" + portsConfiguration.GetHost() + ":" + portsConfiguration.RemotingPort + "/Status");
 
-                CStatusClient wcfClient = null;
                 wcfClient = new CStatusClient(bind, remoteAddress);
                 if (wcfClient != null)
                 {
@@ -290,6 +290,7 @@ namespace SiteMonitorEnterprise
             }
             catch
             {
+                if (wcfClient != null) wcfClient.Abort();
             }
         }
 
@@ -350,20 +351,26 @@ namespace SiteMonitorEnterprise
                 {
                     if (System.IO.File.Exists(_URLFile))
                     {
-                        urlDS = new urllist();
-                        urlDS.ReadXml(_URLFile);
+                        urllist list = new urllist();
+                        list.ReadXml(_URLFile);
+                        urlDS = list;
                     }
                 }
             }
             catch (IOException)
             {
+                al.Close();
                 return;
             }
             TruncateLogs(preferences);
             // This flag is read before the lock is taken. A tick that arrives while another tick
             // is still running returns here without waiting, so that tick is skipped rather than
             // queued behind the lock.
-            if (tickRunning) return;
+            if (tickRunning)
+            {
+                al.Close();
+                return;
+            }
             // The lock covers the per-URL dictionaries and the shared state they track. Ticks
             // started by the timer and ticks started by a "check.txt" request with "ALL" can reach
             // this point from different threads.
