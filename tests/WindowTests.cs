@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using SiteMonitorE.Common;
 using Xunit;
@@ -103,6 +104,82 @@ namespace SiteMonitorE.Tests
                 Assert.Equal(150, Ui.Field<ListView>(w, "listViewCS").Columns[1].Width);
             }
             finally { w.Close(); }
+        }
+
+        [Fact]
+        public void ActivityTabShowsTheLogOfThePreferencesLogFolder()
+        {
+            string conf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", Preferences.PrefFileName);
+            Preferences p = Preferences.Load(conf);
+            p.logFolder = LocalServers.TempDir();
+            Preferences.Save(conf, p);
+            File.WriteAllText(Path.Combine(p.logFolder, ActivityLog.FName), "[2026-01-01 10:00:00Z] INFO: : Check Completed.\n");
+            MainWindow w = StartWindow();
+            try
+            {
+                Assert.Contains("Check Completed.", Ui.Field<RichTextBox>(w, "richTBoxActivity").Text);
+            }
+            finally { w.Close(); }
+        }
+
+        [Fact]
+        public void StatusPollingGoesOnWhenItReachesTheWindowBeforeItIsShown()
+        {
+            using (MainWindow w = new MainWindow())
+            {
+                Thread poll = Ui.Field<Thread>(w, "_backgroundWorkThread");
+                Thread.Sleep(3000);
+                Assert.True(poll.IsAlive);
+            }
+        }
+
+        /// <summary>
+        /// The service is seen as running (its lock file holds this process's pid) while nothing
+        /// answers on its port.
+        /// </summary>
+        [Fact]
+        public void CommandsTellTheUserWhenTheServiceCannotBeReached()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            string lockFile = Path.Combine(root, "SiteMonitorEnterprise.lock");
+            PortConf.Save(Path.Combine(root, "Data", PortConf.PortsFileName), new PortConf { RemotingPort = LocalServers.FreePort(), WebPort = LocalServers.FreePort() });
+            urllist sites = new urllist();
+            DataRow dr = sites.Tables[0].NewRow();
+            dr["name"] = "Shop"; dr["url"] = "http://127.0.0.1:1/"; dr["txt"] = ""; dr["group"] = "Web"; dr["interval"] = 5; dr["enabled"] = true;
+            sites.Tables[0].Rows.Add(dr);
+            sites.WriteXml(Path.Combine(root, "Data", "SME_sites.xml"));
+            File.WriteAllText(lockFile, System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
+            MainWindow w = new MainWindow();
+            try
+            {
+                w.Show();
+                string said = null;
+                Action<Form> read = box => { said = Ui.Field<string>(box, "msgbox_text"); box.Close(); };
+                Func<string, bool> click = item => { Ui.Field<ToolStripItem>(w, item).PerformClick(); return true; };
+
+                Ui.Drive(() => click("lastReturnedContentToolStripMenuItem"), read);
+                Assert.Equal("Please select a Site/Host from the list.", said);
+                Ui.Field<ListView>(w, "listViewCS").Items[0].Selected = true;
+                Ui.Drive(() => click("lastReturnedContentToolStripMenuItem"), read);
+                Assert.Equal("No Content available for this monitor", said);
+
+                Ui.Drive(() => click("testServiceConnectivityToolStripMenuItem"), read);
+                Assert.StartsWith("SiteMonitor Enterprise Service failed to connect", said);
+
+                Ui.Drive(() => click("toolStripButton2"), f =>
+                {
+                    Ui.Get<TextBox>(f, "textBoxName").Text = "Shop 2";
+                    Ui.Click(f, "buttonOK");
+                });
+                sites = new urllist();
+                sites.ReadXml(Path.Combine(root, "Data", "SME_sites.xml"));
+                Assert.Equal("Shop 2", sites.Tables[0].Rows[0]["name"]);
+            }
+            finally
+            {
+                w.Close();
+                File.Delete(lockFile);
+            }
         }
 
         [Fact]

@@ -64,6 +64,8 @@ namespace SiteMonitorE
         {
             InitializeComponent();
 
+            string curPath = AppDomain.CurrentDomain.BaseDirectory;
+            dataPath = Path.Combine(curPath, "Data");
             try
             {
                 SiteMonitorE.SiteMonitorEStatus.CStatusClient status = _GetStatusClientStatus();
@@ -92,8 +94,6 @@ namespace SiteMonitorE
                 tstripSME2.Visible = true;
             }
 
-            string curPath = AppDomain.CurrentDomain.BaseDirectory;
-            dataPath = Path.Combine(curPath, "Data");
             logPath = Path.Combine(curPath, "Logs");
             activityLogFName = Path.Combine(logPath, "sme_activity.log");                      
             URLFile = Path.Combine(dataPath, "SME_sites.xml");
@@ -144,6 +144,7 @@ namespace SiteMonitorE
                 prefs.logFolder = logPath;
             else
                 logPath = prefs.logFolder;
+            activityLogFName = Path.Combine(logPath, "sme_activity.log");
 
             if (!Directory.Exists(logPath))
             {
@@ -633,7 +634,8 @@ namespace SiteMonitorE
                     #endregion
 
                     #region Refresh Window
-                    this.Invoke(new UpdateUIDelegate(this.UpdateUI), this);
+                    if (this.IsHandleCreated)
+                        this.Invoke(new UpdateUIDelegate(this.UpdateUI), this);
                     #endregion
 
                     Thread.Sleep(20000);
@@ -725,7 +727,7 @@ namespace SiteMonitorE
                                 match = _urlMatch[scurl]["txt"] as string;
                                 if (match != curStatus.Match)
                                     result = WebCheckResult.Unknown;
-                                fName = curStatus.FriendlyName;
+                                fName = _urlMatch[scurl]["name"] as string;
                             }
                             string pMatch = match;
                             if (!string.IsNullOrWhiteSpace(curStatus.StatusCodeMatch))                            
@@ -763,7 +765,7 @@ namespace SiteMonitorE
                                     }
                                     break;
                                 case WebCheckResult.Success:
-                                    lvi.ImageIndex = 2;
+                                    lvi.ImageIndex = 1;
                                     break;
                                 case WebCheckResult.Warning:
                                     lvi.ImageIndex = 3;
@@ -1295,8 +1297,15 @@ namespace SiteMonitorE
                     if (origName != sname)
                     {
                         SiteMonitorE.SiteMonitorEStatus.CStatusClient client2 = MainWindow._GetStatusClientStatus();
-                        client2.UpdateStatusName(sburl, sname);
-                        client2.Close();
+                        try
+                        {
+                            client2.UpdateStatusName(sburl, sname);
+                            client2.Close();
+                        }
+                        catch
+                        {
+                            if (client2 != null) client2.Abort();
+                        }
                     }
                     this.UpdateSitesList();
 
@@ -1718,6 +1727,7 @@ namespace SiteMonitorE
             DialogResult dlgRes = dlgOpen.ShowDialog();
             
             int counter = 0;
+            StreamReader sr = null;
             try
             {
                 if (dlgRes == System.Windows.Forms.DialogResult.OK)
@@ -1726,7 +1736,7 @@ namespace SiteMonitorE
                     if (File.Exists(URLFile))
                         ReadURLList(out urlDS);
 
-                    StreamReader sr = new StreamReader(dlgOpen.FileName);
+                    sr = new StreamReader(dlgOpen.FileName);
                     string line = string.Empty;
                     while (line != null)
                     {
@@ -1816,6 +1826,7 @@ namespace SiteMonitorE
             }
             catch (Exception ex)
             {
+                if (sr != null) sr.Close();
                 System.Windows.Forms.MessageBox.Show(this, "Error at line: " + counter.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Trace.WriteLine("Import from CSV " + ex.ToString());
             }
@@ -2092,9 +2103,9 @@ namespace SiteMonitorE
 
                 cc.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {                
-                
+                errString = ex.Message;
             }
             finally
             {
@@ -2259,13 +2270,26 @@ namespace SiteMonitorE
             servicestartstop_display();
             if (ShowServiceStopped())
                 return;
+            if (this.listViewCS.SelectedItems.Count == 0)
+            {
+                System.Windows.Forms.MessageBox.Show(this, "Please select a Site/Host from the list.", "SiteMonitor Enterprise", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             string url = this.listViewCS.SelectedItems[0].Tag as string;
             if (url == null)
                 return;
 
             SiteMonitorE.SiteMonitorEStatus.CStatusClient status = MainWindow._GetStatusClientStatus();
-            string content = status.GetLastContent(url);
-            status.Close();
+            string content = null;
+            try
+            {
+                content = status.GetLastContent(url);
+                status.Close();
+            }
+            catch
+            {
+                if (status != null) status.Abort();
+            }
 
             if (string.IsNullOrWhiteSpace(content))
             {
