@@ -110,6 +110,7 @@ namespace SiteMonitorE.Tests
         public void ActivityTabShowsTheLogOfThePreferencesLogFolder()
         {
             string conf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", Preferences.PrefFileName);
+            Directory.CreateDirectory(Path.GetDirectoryName(conf));
             Preferences p = Preferences.Load(conf);
             p.logFolder = LocalServers.TempDir();
             Preferences.Save(conf, p);
@@ -142,6 +143,7 @@ namespace SiteMonitorE.Tests
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             string lockFile = Path.Combine(root, "SiteMonitorEnterprise.lock");
+            Directory.CreateDirectory(Path.Combine(root, "Data"));
             PortConf.Save(Path.Combine(root, "Data", PortConf.PortsFileName), new PortConf { RemotingPort = LocalServers.FreePort(), WebPort = LocalServers.FreePort() });
             urllist sites = new urllist();
             DataRow dr = sites.Tables[0].NewRow();
