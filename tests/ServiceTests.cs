@@ -211,7 +211,7 @@ namespace SiteMonitorE.Tests
             Work.PreInit();
         }
 
-        static void AddSite(urllist sites, string name, string url, string txt, string group, string scmatch)
+        internal static void AddSite(urllist sites, string name, string url, string txt, string group, string scmatch)
         {
             System.Data.DataRow dr = sites.Tables[0].NewRow();
             dr["name"] = name; dr["url"] = url; dr["txt"] = txt; dr["group"] = group; dr["interval"] = 1;

@@ -146,9 +146,7 @@ namespace SiteMonitorE.Tests
             Directory.CreateDirectory(Path.Combine(root, "Data"));
             PortConf.Save(Path.Combine(root, "Data", PortConf.PortsFileName), new PortConf { RemotingPort = LocalServers.FreePort(), WebPort = LocalServers.FreePort() });
             urllist sites = new urllist();
-            DataRow dr = sites.Tables[0].NewRow();
-            dr["name"] = "Shop"; dr["url"] = "http://127.0.0.1:1/"; dr["txt"] = ""; dr["group"] = "Web"; dr["interval"] = 5; dr["enabled"] = true;
-            sites.Tables[0].Rows.Add(dr);
+            SitesWorkFixture.AddSite(sites, "Shop", "http://127.0.0.1:1/", "", "Web", "");
             sites.WriteXml(Path.Combine(root, "Data", "SME_sites.xml"));
             File.WriteAllText(lockFile, System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
             MainWindow w = new MainWindow();
