@@ -327,7 +327,7 @@ namespace SiteMonitorE
         {            
             Thread.Sleep(5000);
             double newVer;
-            bool? ret = CheckUpdates.CheckUpdate(4.03, unlocked, out newVer);
+            bool? ret = CheckUpdates.CheckUpdate(Utilities.Version, unlocked, out newVer);
             if (ret.HasValue)
             {
                 if (ret.Value)
@@ -479,9 +479,9 @@ namespace SiteMonitorE
             {
                 SiteMonitorE.Common.PortConf pc = SiteMonitorE.Common.PortConf.Load(Path.Combine(dataPath, "portconfig.xml"));
                 WSHttpBinding myBinding = new WSHttpBinding(SecurityMode.None);
-                myBinding.MaxReceivedMessageSize = 2147483647;
+                myBinding.MaxReceivedMessageSize = int.MaxValue;
 
-                myBinding.MaxBufferPoolSize = 2147483647;
+                myBinding.MaxBufferPoolSize = int.MaxValue;
                 myBinding.SendTimeout = new TimeSpan(0, 10, 0);
                 myBinding.ReceiveTimeout = new TimeSpan(0, 10, 0);
                 myBinding.OpenTimeout = new TimeSpan(0, 3, 0);
@@ -509,8 +509,8 @@ namespace SiteMonitorE
             {
                 SiteMonitorE.Common.PortConf pc = SiteMonitorE.Common.PortConf.Load(Path.Combine(dataPath, "portconfig.xml"));
                 WSHttpBinding myBinding = new WSHttpBinding(SecurityMode.None);
-                myBinding.MaxReceivedMessageSize = 2147483647;
-                myBinding.MaxBufferPoolSize = 2147483647;                
+                myBinding.MaxReceivedMessageSize = int.MaxValue;
+                myBinding.MaxBufferPoolSize = int.MaxValue;                
                 
                 myBinding.SendTimeout = new TimeSpan(0, 10, 0);
                 myBinding.ReceiveTimeout = new TimeSpan(0, 10, 0);
@@ -538,8 +538,8 @@ namespace SiteMonitorE
             {
                 SiteMonitorE.Common.PortConf pc = SiteMonitorE.Common.PortConf.Load(Path.Combine(dataPath, "portconfig.xml"));
                 WSHttpBinding myBinding = new WSHttpBinding(SecurityMode.None);
-                myBinding.MaxReceivedMessageSize = 2147483647;
-                myBinding.MaxBufferPoolSize = 2147483647;                
+                myBinding.MaxReceivedMessageSize = int.MaxValue;
+                myBinding.MaxBufferPoolSize = int.MaxValue;                
                 
                 myBinding.SendTimeout = new TimeSpan(0, 10, 0);
                 myBinding.ReceiveTimeout = new TimeSpan(0, 10, 0);
@@ -873,8 +873,7 @@ namespace SiteMonitorE
 
             if (lastCheckDT.Year > 1990)
             {
-                DateTime checkTime = lastCheckDT;
-                this.toolStripStatusLbStatus.Text = checkTime.ToString();
+                this.toolStripStatusLbStatus.Text = lastCheckDT.ToString();
             }
 
             if (anyFailed)
@@ -2221,7 +2220,7 @@ namespace SiteMonitorE
 
             public int Compare(object objA, object objB)
             {                
-                return (int)(((ListViewGroup)objA).Header.CompareTo(((ListViewGroup)objB).Header)) * asc;                                
+                return ((ListViewGroup)objA).Header.CompareTo(((ListViewGroup)objB).Header) * asc;                                
             }
         }
         #endregion

@@ -6,8 +6,8 @@ namespace SiteMonitorE.Common
 {
 	public static class CheckUpdates
 	{
-		public static string url_checkversion = f.ao(769295510)+ 4.03.ToString(CultureInfo.InvariantCulture);
-		public static string url_checkversionS = f.ao(769295573) + 4.03.ToString(CultureInfo.InvariantCulture);
+		public static string url_checkversion = f.ao(769295510)+ Utilities.Version.ToString(CultureInfo.InvariantCulture);
+		public static string url_checkversionS = f.ao(769295573) + Utilities.Version.ToString(CultureInfo.InvariantCulture);
 		public static string url_downloadurl = f.ao(769295640);
 
 		public static bool? CheckUpdate(double Version, bool unlocked, out double newVersion)

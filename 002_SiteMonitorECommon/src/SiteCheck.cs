@@ -51,7 +51,7 @@ namespace SiteMonitorE.Common
         }
 
         private static string SiteMonitorE_UserAgent = "Mozilla/5.0 (compatible; SiteMonitorE_" + 
-            4.03.ToString() + "; +http://www.product-site.example/)";
+            Utilities.Version.ToString() + "; +http://www.product-site.example/)";
        
         public static TWebClient getWebClient()
         {

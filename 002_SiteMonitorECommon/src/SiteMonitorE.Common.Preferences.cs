@@ -24,13 +24,13 @@ namespace SiteMonitorE.Common
         /// value from existing smeconfig.xml files.
         /// </summary>
         public int checkInterval = 30;
-        public int timeout = 100000;  //in seconds
+        public int timeout = 100000;  //in milliseconds
         public int tcptimeout = 2000;  // in milliseconds
         public int failureAfter = 0;
         public bool individualLog = true;     //creates a separate log file for each site. Otherwise site and timestamp written into one log file.
         public string logFolder = String.Empty;   //Logs folder. Defaults to ..\Logs
         public string exec = String.Empty;
-        public int emailporto;    //smtp email port number
+        public int emailporto;    //how e-mail is sent: an EmailPorto value
         public int minReportSize = 550;  //Min size of Report window
         public string emailAddrFrom = String.Empty;
         public string emailAddrTo = String.Empty;
