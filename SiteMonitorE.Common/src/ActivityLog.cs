@@ -8,7 +8,7 @@ namespace SiteMonitorE.Common
 	{
 		public const string FName = "sme_activity.log";
 		private string _LogPath;
-		private StreamWriter sr;
+		private StreamWriter sw;
 		public ActivityLog(string path)
 		{
 			this._LogPath = path;
@@ -37,7 +37,7 @@ namespace SiteMonitorE.Common
 			}
 			catch (IOException)
 			{
-				// Retry once after 500 ms. If that also fails, sr stays null and every WriteEntry
+				// Retry once after 500 ms. If that also fails, sw stays null and every WriteEntry
 				// is silently dropped.
 				Thread.Sleep(500);
 				try
@@ -53,7 +53,7 @@ namespace SiteMonitorE.Common
 		{
 			FileStream fileStream = new FileStreamWithBackup(fname, 5242880L, 2, FileMode.Append, FileShare.Read, 1024);
 			fileStream.Seek(0L, SeekOrigin.End);
-			this.sr = new StreamWriter(fileStream);
+			this.sw = new StreamWriter(fileStream);
 		}
 		public void WriteEntry(string msg)
 		{
@@ -61,8 +61,8 @@ namespace SiteMonitorE.Common
 		}
 		public void WriteEntry(string msg, ActivityLogType alt)
 		{
-			// sr is null when opening failed or after Close/Dispose.
-			if (this.sr == null)
+			// sw is null when opening failed or after Close/Dispose.
+			if (this.sw == null)
 			{
 				return;
 			}
@@ -79,25 +79,25 @@ namespace SiteMonitorE.Common
 				text = "WARNING: ";
 				break;
 			}
-			this.sr.WriteLine("[{0}] {1}: {2}", DateTime.Now.ToString("u"), text, msg);
-			this.sr.Flush();
+			this.sw.WriteLine("[{0}] {1}: {2}", DateTime.Now.ToString("u"), text, msg);
+			this.sw.Flush();
 			Trace.WriteLine(text + msg);
 		}
 		public void Close()
 		{
-			if (this.sr != null)
+			if (this.sw != null)
 			{
-				this.sr.Close();
-				this.sr.Dispose();
+				this.sw.Close();
+				this.sw.Dispose();
 			}
-			this.sr = null;
+			this.sw = null;
 		}
 		public void Dispose()
 		{
-			if (this.sr != null)
+			if (this.sw != null)
 			{
-				this.sr.Dispose();
-				this.sr = null;
+				this.sw.Dispose();
+				this.sw = null;
 			}
 		}
 	}

@@ -41,9 +41,9 @@ namespace SiteMonitorE.Common
                 int statusCode;
                 try
                 {
-                    if (!string.IsNullOrEmpty(checkParams.Proxy.Adderss))
+                    if (!string.IsNullOrEmpty(checkParams.Proxy.Address))
                     {
-                        wc.Proxy = new WebProxy(checkParams.Proxy.Adderss, true, checkParams.Proxy.BypassAddresses,
+                        wc.Proxy = new WebProxy(checkParams.Proxy.Address, true, checkParams.Proxy.BypassAddresses,
                             new NetworkCredential(checkParams.Proxy.User, checkParams.Proxy.Pass));
                     }
                     if (checkParams.Credentials)

@@ -213,7 +213,7 @@ namespace SiteMonitorE.Common
             if (!preferences.useProxy)
                 return null;
             ProxySettings ps = new ProxySettings();
-            ps.Adderss = preferences.proxyAddress;
+            ps.Address = preferences.proxyAddress;
             ps.User = preferences.proxyUser;
             ps.Bypass = preferences.proxyBypass;
 

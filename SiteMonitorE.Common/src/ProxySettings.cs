@@ -8,14 +8,14 @@ namespace SiteMonitorE.Common
     /// </summary>
     public class ProxySettings
     {
-        public string Adderss;
+        public string Address;
         public string User;
         public string Pass;
         public string Bypass;
 
         public ProxySettings()
         {
-            Adderss = String.Empty;
+            Address = String.Empty;
             User = String.Empty;
             Pass = String.Empty;
             Bypass = String.Empty;

@@ -45,7 +45,7 @@ namespace SiteMonitorE.Common
                     Trace.WriteLine(Strings.SMSLibProxy);
                     // bypassOnLocal is true, so local addresses skip the proxy. With no stored
                     // proxy password, User and Pass are empty strings.
-                    wc.Proxy = new WebProxy(proxy.Adderss, true, proxy.BypassAddresses, new NetworkCredential(proxy.User, proxy.Pass));
+                    wc.Proxy = new WebProxy(proxy.Address, true, proxy.BypassAddresses, new NetworkCredential(proxy.User, proxy.Pass));
                 }
 
                 Trace.WriteLine(Strings.SMSLibSending);
@@ -117,7 +117,7 @@ namespace SiteMonitorE.Common
                 if (proxy != null)
                 {
                     Trace.WriteLine(Strings.SMSLibProxy);
-                    wc.Proxy = new WebProxy(proxy.Adderss, true, proxy.BypassAddresses, new NetworkCredential(proxy.User, proxy.Pass));
+                    wc.Proxy = new WebProxy(proxy.Address, true, proxy.BypassAddresses, new NetworkCredential(proxy.User, proxy.Pass));
                 }
 
                 Trace.WriteLine(Strings.SMSLibSending);

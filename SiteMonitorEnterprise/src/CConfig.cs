@@ -154,7 +154,7 @@ namespace SiteMonitorEnterprise
                 using (TWebClient wc = SiteCheck.getWebClient())
                 {
                     if (ps != null)
-                        wc.Proxy = new WebProxy(ps.Adderss, true, ps.BypassAddresses, new NetworkCredential(ps.User, ps.Pass));
+                        wc.Proxy = new WebProxy(ps.Address, true, ps.BypassAddresses, new NetworkCredential(ps.User, ps.Pass));
                     wc.DownloadString(url);
                 }
                 return true;
